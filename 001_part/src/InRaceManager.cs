@@ -78,7 +78,8 @@ public class InRaceManager : MonoBehaviour {
 
 		showGas = true;
 
-		car = GameObject.Find("PlayerCarPrefab");
+		// The scene's car takes the player's "inRaceCar" name, under which OnGUI looks it up.
+		GameObject.Find("PlayerCarPrefab").name = "inRaceCar"+leaugeData.humanPlayerName;
 
 		ensureQuit = false;
 
