@@ -233,7 +233,7 @@ public class LeagueData : MonoBehaviour {
 			bool wasGeneratedBefore = false;
 			for(int j=0 ; j < i ; j++)
 				{
-					if(numberCheckTable[j] == rand || leagueConstants.playerNames[numberCheckTable[i]].CompareTo(humanPlayerName)==0) 
+					if(numberCheckTable[j] == rand || leagueConstants.playerNames[rand].CompareTo(humanPlayerName)==0) 
 					{
 						wasGeneratedBefore = true;
 						break;
