@@ -84,7 +84,6 @@ namespace UnityEngine
 				levelToLoad = null;
 				Load(scene);
 			}
-			if (quitting) PlayerPrefs.Save();
 		}
 
 		/// <summary>The physics' report that other's collider entered (or left) trigger's.</summary>
