@@ -64,7 +64,7 @@ namespace UnityEngine
 			build();
 		}
 
-		/// <summary>One frame: Start where due, Update, OnGUI, then the frame's destroys, scene load and quit.</summary>
+		/// <summary>One frame: Start where due, Update, OnGUI, then the frame's destroys and scene load.</summary>
 		public static void Frame()
 		{
 			Time.timeSinceLevelLoad += Time.deltaTime;
