@@ -111,7 +111,10 @@ public class RaceTests : GameTest
 		Do("NO");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.StartsWith("[Back]\n[Brake]", game.Screen);
-		Do("Back", "YES");
+		Do("Pause", "Back", "NO");
+		Assert.Equal(1f, Time.timeScale);
+		Do("Pause", "Back", "YES");
+		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal("RaceGrass2,VelnefenTest2", string.Join(",", Engine.Loaded.Skip(1)));
 		Assert.StartsWith("Cash  0   $\nCareer Menu", game.Screen);
 		Assert.Equal(("Nina", 100000f), (League.raceResults[3].name, League.raceResults[3].time));

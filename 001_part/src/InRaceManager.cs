@@ -101,8 +101,8 @@ public class InRaceManager : MonoBehaviour {
 				if(!isRaceOver){
 					isPaused = true;
 					// The current timeScale is kept so that resuming restores it rather than
-					// forcing 1.
-					savedTimeScale = Time.timeScale;
+					// forcing 1; while Pause has time stopped, the scale Pause kept stays.
+					if(Time.timeScale != 0){ savedTimeScale = Time.timeScale; }
 					Time.timeScale = 0;
 					if(addTorqueScript != null){ addTorqueScript.SendMessage("pause"); }
 					ensureQuit = true;
