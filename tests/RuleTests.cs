@@ -10,6 +10,8 @@ public class RuleTests : GameTest
 		RaceResults[] results = { new RaceResults("unset", -1), new RaceResults("quit", 100000), new RaceResults("fast", 50), new RaceResults("slow", 70) };
 		Array.Sort(results, new RaceResultsComparer());
 		Assert.Equal(new[] { "fast", "slow", "quit", "unset" }, results.Select(r => r.name));
+		RaceResultsComparer comparer = new RaceResultsComparer();
+		Assert.Equal((1, -1, 0), (comparer.Compare(results[3], results[0]), comparer.Compare(results[0], results[3]), comparer.Compare(results[3], results[3])));
 		PlayerStandings[] standings = { new PlayerStandings("b", 3), new PlayerStandings("a", 10), new PlayerStandings("c", 0) };
 		Array.Sort(standings, new PlayerStandingsComparer());
 		Assert.Equal(new[] { "a", "b", "c" }, standings.Select(s => s.name));

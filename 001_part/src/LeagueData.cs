@@ -64,11 +64,11 @@ public class RaceResultsComparer : IComparer
 
 		// A time of -1 always sorts last, so an unset time stays at the bottom of an ascending
 		// sort by time.
-		if(yPlayer1.time < yPlayer2.time || yPlayer2.time == -1){
+		if(yPlayer1.time != -1 && (yPlayer1.time < yPlayer2.time || yPlayer2.time == -1)){
 			return -1; 
 		}
-		if(
-			yPlayer1.time > yPlayer2.time || yPlayer1.time == -1){
+		if(yPlayer2.time != -1 && (
+			yPlayer1.time > yPlayer2.time || yPlayer1.time == -1)){
 			return 1; 
 		}
 		return 0;
