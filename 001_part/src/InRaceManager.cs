@@ -302,22 +302,18 @@ public class InRaceManager : MonoBehaviour {
 			gasOnUpdate = false;
 			brakeOnUpdate = false;
 			// Touch y runs from the bottom of the screen, so the bottom 30% matches the drawn
-			// buttons: brake on the left 30%, gas on the right 30%. Each touch overwrites the
-			// flags, so the last active touch wins.
+			// buttons: brake on the left 30%, gas on the right 30%. A flag set by one touch stays
+			// set, so gas and brake can be held together.
 			foreach (Touch t in Input.touches) {
 				Debug.Log("I'm here0");
 			if(t.phase != TouchPhase.Canceled && t.phase != TouchPhase.Ended){
 						if(t.position.y >0 && t.position.y<30*GuiScaleY  && t.position.x>70*GuiScaleX && t.position.x <100*GuiScaleX) {
 								gasOnUpdate = true;
-						} else { gasOnUpdate = false;}
+						}
 						if(t.position.y >0  && t.position.y<30*GuiScaleY  && t.position.x>0) {
 								if(t.position.x <30*GuiScaleX ) {
 									brakeOnUpdate = true;
-										} else {
-											brakeOnUpdate = false;
 										}
-									} else {
-										brakeOnUpdate = false;
 									}
 				}
 			}
