@@ -107,8 +107,11 @@ public class CareerTests : GameTest
 		Assert.Equal((200, 1, 0), (PlayerPrefs.GetInt("PlayerCash"), PlayerPrefs.GetInt("PlayerSetSuspension"), PlayerPrefs.GetInt("PlayerSetEngine")));
 		Do("Done");
 		Assert.Equal(string.Format(CareerMenu, 200), game.Screen);
-		Do("Start race");
+		PlayerPrefs.SetInt("PlayerSetEngine", 3);
+		Do("Start race", "touch 1200 100");
 		Assert.Equal(0.43f, Car("Nina").GetComponent<AddTorque>().wheelColliderLeftRear.suspensionDistance);
+		// Engine level 3 lies between levels 2 (1.05) and 4 (1.12).
+		Assert.InRange(Car("Nina").GetComponent<AddTorque>().wheelColliderLeft.motorTorque, 110 * 1.05f, 110 * 1.12f);
 	}
 
 	[Fact]

@@ -151,7 +151,7 @@ public class AddTorque : MonoBehaviour {
 		if(setVal == 0) engineTorqueVal = 0.95f;
 		if(setVal == 1) engineTorqueVal = 1.0f;
 		if(setVal == 2) engineTorqueVal = 1.05f;
-		if(setVal == 3) engineTorqueVal = 1.80f;
+		if(setVal == 3) engineTorqueVal = 1.08f;
 		if(setVal == 4) engineTorqueVal = 1.12f;
 	}
 	public virtual void  setBrakes (){
