@@ -32,13 +32,13 @@ public class AddTorque : MonoBehaviour {
 	private string humanPlayerName;				
 	
 	/// <summary>
-	/// Brakes stays null until Brake or BrakeStop is first called, so Update does nothing on the
-	/// coasting path before that.
+	/// Gas and brake start released, so Update coasts until Gas or Brake is called.
 	/// </summary>
 	public virtual void  Start (){		
 		humanPlayerName = PlayerPrefs.GetString("HumanPlayerName");
 		showUI = 0;//Very first value, first value via Raceengine sets it to 1
 		gas = 0;
+		breaks = 0;
 	}
 	
 	public virtual void  Awake (){
