@@ -11,11 +11,13 @@ public class GarrageManager : MonoBehaviour {
 	public GUIStyle myStyle;
 	public GUIStyle myTextStyle;
 
-	float GuiScaleX = Screen.width / 100f;
-	float GuiScaleY = Screen.height / 100f;
+	float GuiScaleX;
+	float GuiScaleY;
 
 	// Use this for initialization
 	void Start () {
+		GuiScaleX = Screen.width / 100f;
+		GuiScaleY = Screen.height / 100f;
 		GeneralManager generalManager = gameObject.GetComponent<GeneralManager>();
 		myStyle = generalManager.myStyle;
 		myTextStyle = generalManager.myTextStyle;

@@ -21,11 +21,10 @@ public class InRaceManager : MonoBehaviour {
 	public GUIStyle myTextStyle;
 
 	/// <summary>
-	/// These are field initialisers, so they use the screen size when the component is created. All
-	/// GUI rectangles are expressed in percent of the screen.
+	/// Set from the screen size in Start. All GUI rectangles are expressed in percent of the screen.
 	/// </summary>
-	float GuiScaleX = Screen.width / 100f;
-	float GuiScaleY = Screen.height / 100f;
+	float GuiScaleX;
+	float GuiScaleY;
 	
 	LeagueData leaugeData;
 	GeneralManager generalManager;
@@ -49,6 +48,8 @@ public class InRaceManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		GuiScaleX = Screen.width / 100f;
+		GuiScaleY = Screen.height / 100f;
 		brakeOnUpdate = false;
 		gasOnUpdate = false;
 		playerFinished = false;

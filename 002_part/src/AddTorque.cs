@@ -24,10 +24,10 @@ public class AddTorque : MonoBehaviour {
 	private float engineTorqueVal = 1;
 	private float brakesVal = 50;
 	/// <summary>
-	/// Evaluated when the field is initialised, so a later screen resize does not change the scale.
+	/// Set in Awake, so a later screen resize does not change the scale.
 	/// </summary>
-	private float GuiScaleX = (Screen.width / 100f);
-	private float GuiScaleY = (Screen.height / 100f);
+	private float GuiScaleX;
+	private float GuiScaleY;
 	private int isPlayingSound;
 	private string humanPlayerName;				
 	
@@ -43,6 +43,8 @@ public class AddTorque : MonoBehaviour {
 	
 	public virtual void  Awake (){
 		menu = GameObject.Find("menu");
+		GuiScaleX = (Screen.width / 100f);
+		GuiScaleY = (Screen.height / 100f);
 	}
 		
 	public virtual void  OnGUI (){

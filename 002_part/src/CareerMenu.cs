@@ -11,14 +11,16 @@ public class CareerMenu : MonoBehaviour {
 		public int playerNameSet;
 		public int inGarrage;
 		public int wantToReset;
-		private float GuiScaleX = (Screen.width / 100f);
-		private float GuiScaleY = (Screen.height / 100f);
+		private float GuiScaleX;
+		private float GuiScaleY;
 		public GUIStyle myStyle;
 		public GUIStyle myTextStyle;
 		
 		
 		public virtual void  Awake (){
 			menu = GameObject.Find("menu");
+			GuiScaleX = (Screen.width / 100f);
+			GuiScaleY = (Screen.height / 100f);
 			playerName = PlayerPrefs.GetString("HumanPlayerName");
 			inGarrage = 0;
 		}

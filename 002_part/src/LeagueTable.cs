@@ -13,12 +13,6 @@ public class LeagueTable : UnityEngine.MonoBehaviour
     public UnityEngine.GUIStyle myTextStyle;
     public LeagueData leagueData;
     public int racesLeft;
-    /// <summary>
-    /// GUI units are percentages of the screen: on a 1920x1080 screen one X unit is 19.2 px and one
-    /// Y unit 10.8 px. Screen size is read once at construction, so a later resize is not picked
-    /// up.
-    /// </summary>
-    public LeagueTable() { GuiScaleX = UnityEngine.Screen.width / 100f; GuiScaleY = UnityEngine.Screen.height / 100f; }
     public virtual void Start()
     {
         // Keeps this component alive across scene loads, so the menu state survives a race scene.
@@ -36,6 +30,9 @@ public class LeagueTable : UnityEngine.MonoBehaviour
         // Runs before Start, so Start can rely on menu being set when it reads the styles and
         // league data.
         menu = UnityEngine.GameObject.Find( "menu" );
+        // GUI units are percentages of the screen: on a 1920x1080 screen one X unit is 19.2 px and
+        // one Y unit 10.8 px. Screen size is read once here, so a later resize is not picked up.
+        GuiScaleX = UnityEngine.Screen.width / 100f; GuiScaleY = UnityEngine.Screen.height / 100f;
     }
 
     public virtual void OnGUI()

@@ -15,11 +15,6 @@ public class MainMenu : UnityEngine.MonoBehaviour
     public UnityEngine.GUIStyle myStyle;
     public UnityEngine.GUIStyle myTextStyle;
     private int isShowingTips;
-    /// <summary>
-    /// Percent-of-screen units as in LeagueTable: on 1280x720 one X unit is 12.8 px and one Y unit
-    /// 7.2 px.
-    /// </summary>
-    public MainMenu() { GuiScaleX = UnityEngine.Screen.width / 100f; GuiScaleY = UnityEngine.Screen.height / 100f; }
     public virtual void Start()
     {
         isShowingHelp = 0;
@@ -34,6 +29,9 @@ public class MainMenu : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Awake()
     {
+        // Percent-of-screen units as in LeagueTable: on 1280x720 one X unit is 12.8 px and one Y
+        // unit 7.2 px.
+        GuiScaleX = UnityEngine.Screen.width / 100f; GuiScaleY = UnityEngine.Screen.height / 100f;
         menu = UnityEngine.GameObject.Find( "menu" );
         UnityEngine.Object.DontDestroyOnLoad(this  );
         (menu.GetComponent( "InGameGUI")  as InGameGUI).enabled = false;

@@ -29,6 +29,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
 		internal static string levelToLoad;
+		internal static bool constructing;
 		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 
 		/// <summary>The live objects of the current scene, in the order they were made.</summary>

@@ -81,7 +81,10 @@ namespace UnityEngine
 
 		Component AddComponent(Type type)
 		{
-			Component c = (Component)Activator.CreateInstance(type);
+			Engine.constructing = true;
+			Component c;
+			try { c = (Component)Activator.CreateInstance(type); }
+			finally { Engine.constructing = false; }
 			c.gameObject = this;
 			components.Add(c);
 			if (inScene) Engine.Call(c, "Awake");

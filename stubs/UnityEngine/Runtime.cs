@@ -17,8 +17,13 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width => 1280;
-		public static int height => 720;
+		public static int width => Size(1280);
+		public static int height => Size(720);
+
+		/// <summary>As in the engine, the size can't be read while a component is constructed.</summary>
+		static int Size(int pixels) => Engine.constructing
+			? throw new InvalidOperationException("The screen size can't be read in a component's constructor or field initialiser; read it in Awake or Start.")
+			: pixels;
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
