@@ -94,6 +94,7 @@ public class RaceTests : GameTest
 		Assert.Equal("[Back]\n[Count times]", game.Screen);
 		Do("Count times");
 		Assert.StartsWith("[Back]\n" + string.Join("\n", League.raceResults.Select(r => r.name + "\n" + r.time.ToString("0.00"))), game.Screen);
+		Assert.EndsWith("\n 500 $\n 300 $\n 100 $\n 0 $", game.Screen);
 		Assert.Equal("Nina", League.raceResults[0].name);
 		Assert.Equal(new[] { 5, 3, 2, 0 }, League.standings.Select(s => s.points));
 		Assert.Equal("Nina", League.standings[0].name);

@@ -174,7 +174,7 @@ public class InRaceManager : MonoBehaviour {
 				GUI.Label(new Rect(60*GuiScaleX, param1B, 9*GuiScaleX, 20*GuiScaleY), string.Format("{0:0.00}",leaugeData.raceResults[i].time), myTextStyle);
 			}
 			GUI.Label(new Rect(72*GuiScaleX, 50*GuiScaleY, 10*GuiScaleX, 20*GuiScaleY), " 500 $", myTextStyle);
-			GUI.Label(new Rect(72*GuiScaleX, 55*GuiScaleY, 10*GuiScaleX, 20*GuiScaleY), " 200 $", myTextStyle);
+			GUI.Label(new Rect(72*GuiScaleX, 55*GuiScaleY, 10*GuiScaleX, 20*GuiScaleY), " 300 $", myTextStyle);
 			GUI.Label(new Rect(72*GuiScaleX, 60*GuiScaleY, 10*GuiScaleX, 20*GuiScaleY), " 100 $", myTextStyle);
 			GUI.Label(new Rect(72*GuiScaleX, 65*GuiScaleY, 10*GuiScaleX, 20*GuiScaleY), " 0 $", myTextStyle);
 
