@@ -311,11 +311,9 @@ public class InRaceManager : MonoBehaviour {
 						if(t.position.y >0 && t.position.y<30*GuiScaleY  && t.position.x>70*GuiScaleX && t.position.x <100*GuiScaleX) {
 								gasOnUpdate = true;
 						}
-						if(t.position.y >0  && t.position.y<30*GuiScaleY  && t.position.x>0) {
-								if(t.position.x <30*GuiScaleX ) {
-									brakeOnUpdate = true;
-										}
-									}
+						if(t.position.y >0  && t.position.y<30*GuiScaleY  && t.position.x>0 && t.position.x <30*GuiScaleX) {
+								brakeOnUpdate = true;
+						}
 				}
 			}
 	}
