@@ -16,12 +16,6 @@ public class PredefinedLeague{
 	
 }
 
-public class dupaClass{
-
-	public int[] fake;
-	public int fakeInt;
-}
-
 public class LeagueConstants : MonoBehaviour {
 	
 	public PredefinedLeague[] leagues;
@@ -52,8 +46,6 @@ public class LeagueConstants : MonoBehaviour {
 	}
 
 	private void setLeague0(){
-		dupaClass[] dupas = {new dupaClass(),new dupaClass()};
-		dupas[1].fakeInt = 10;
 		leagues[0] = new PredefinedLeague();
 		leagues[0].leagueName = "Beginner entry leauge";
 		leagues[0].playersNumber = 4;
