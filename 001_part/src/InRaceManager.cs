@@ -357,7 +357,7 @@ public class InRaceManager : MonoBehaviour {
 		GameObject menu = GameObject.Find("menu");
 		GeneralManager generalManager = menu.GetComponent<GeneralManager>();
 
-		generalManager.onCarFinished(""+other.gameObject.name.Substring(9), raceTimeDelta);
+		generalManager.onCarFinished(other.gameObject.name.Substring(9), raceTimeDelta);
 		finishedCarsArray.Add(other.gameObject.name);
 
 		LeagueData leagueData = menu.GetComponent<LeagueData>();

@@ -159,11 +159,11 @@ public class LeagueData : MonoBehaviour {
 			else if(LeagueId == 4) rand = (int)Random.Range (2f, 4.99f);
 			else if(LeagueId == 5) rand = (int)Random.Range (3f, 4.99f);
 			else if(LeagueId == 6) rand = (int)Random.Range (3f, 4.99f);			
-			string name0 = "OpoCarinRaceCar"+standings[i].name.ToString();
+			string name0 = "OpoCarinRaceCar"+standings[i].name;
 			PlayerPrefs.SetInt(name0,rand);
 			// Suit is 1..5 whatever the league.
 			rand = (int)Random.Range(1f,5.99f);
-			name0 = "OpoSuitinRaceCar"+standings[i].name.ToString();
+			name0 = "OpoSuitinRaceCar"+standings[i].name;
 			PlayerPrefs.SetInt(name0,rand);
 			
 			if(LeagueId == 0) rand = (int)Random.Range (0f, 1.99f);
@@ -173,7 +173,7 @@ public class LeagueData : MonoBehaviour {
 			else if(LeagueId == 4) rand = (int)Random.Range (2f, 4.99f);
 			else if(LeagueId == 5) rand = (int)Random.Range (3f, 4.99f);
 			else if(LeagueId == 6) rand = (int)Random.Range (3f, 4.99f);	
-			name0 = "OpoTorqueinRaceCar"+standings[i].name.ToString();
+			name0 = "OpoTorqueinRaceCar"+standings[i].name;
 			PlayerPrefs.SetInt(name0,rand);
 			
 			if(LeagueId == 0) rand = (int)Random.Range (0f, 1.99f);
@@ -183,7 +183,7 @@ public class LeagueData : MonoBehaviour {
 			else if(LeagueId == 4) rand = (int)Random.Range (1f, 3.99f);
 			else if(LeagueId == 5) rand = (int)Random.Range (2f, 3.99f);
 			else if(LeagueId == 6) rand = (int)Random.Range (2f, 3.99f);	
-			name0 = "OpoBrakeinRaceCar"+standings[i].name.ToString();
+			name0 = "OpoBrakeinRaceCar"+standings[i].name;
 			PlayerPrefs.SetInt(name0,rand);
 			
 			if(LeagueId == 0) rand = (int)Random.Range (0f, 1.99f);
@@ -193,7 +193,7 @@ public class LeagueData : MonoBehaviour {
 			else if(LeagueId == 4) rand = (int)Random.Range (2f, 4.99f);
 			else if(LeagueId == 5) rand = (int)Random.Range (3f, 4.99f);
 			else if(LeagueId == 6) rand = (int)Random.Range (4f, 4.99f);	
-			name0 = "OpoSuspinRaceCar"+standings[i].name.ToString();
+			name0 = "OpoSuspinRaceCar"+standings[i].name;
 			PlayerPrefs.SetInt(name0,rand);
 			
 		}

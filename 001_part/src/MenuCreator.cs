@@ -35,7 +35,7 @@ public class MenuCreator : MonoBehaviour {
 		menu.AddComponent<GarrageManager>();
 		
 		//Initial menu setup
-		GeneralManager gm = menu.GetComponent<GeneralManager>() as GeneralManager;
+		GeneralManager gm = menu.GetComponent<GeneralManager>();
 		gm.myStyle=myNewStyle;
 		gm.myTextStyle=myTextStyle;
 	}

@@ -78,7 +78,7 @@ public class OpoCarsManager : MonoBehaviour
 					//We need to rename first opo car as "inRaceCar"+standings[i+1].name, because
 					//i=0 would correspond to car named "inRaceCar"+"Kowalski" which it shouldn't be.
 					GameObject menu=GameObject.Find("menu");
-					LeagueData leagueData = (LeagueData)menu.GetComponent<LeagueData>() as LeagueData;
+					LeagueData leagueData = menu.GetComponent<LeagueData>();
 					Debug.Log("Melvelin log: Leauge data: " + leagueData);
 					Debug.Log("Melvelin log: Leauge data players name: " + leagueData.standings[i].name);
 					if(leagueData.standings[i].name.CompareTo(leagueData.humanPlayerName)==0)

@@ -20,7 +20,7 @@ public class OpoCarsTable
 	public void RandomCars()
 	{
 		GameObject menu=GameObject.Find("menu");
-		LeagueData leagueData = (LeagueData)menu.GetComponent<LeagueData>() as LeagueData;
+		LeagueData leagueData = menu.GetComponent<LeagueData>();
 		int isPlayerInLeague = 0;
 		// Walks players minus the human; once the human is passed, the index shifts by one so the
 		// human's entry is skipped.
@@ -30,7 +30,7 @@ public class OpoCarsTable
 			{
 				isPlayerInLeague = 1;
 			}
-			string playerCarName = "OpoCarinRaceCar"+leagueData.standings[i+isPlayerInLeague].name.ToString();
+			string playerCarName = "OpoCarinRaceCar"+leagueData.standings[i+isPlayerInLeague].name;
 			int rand = PlayerPrefs.GetInt(playerCarName);
 			opoCars[i] = rand;
 			// Clamped to 3 because only four car prefabs, types 0..3, exist.

@@ -164,7 +164,7 @@ public class OpoGasManager
 	
 	//Method adding car to gas manager on race start. New opo car is catched and behaviour refitted.
 	public void addCar(GameObject carGameObject) {
-		opoCarsArray.Add((object)carGameObject);
+		opoCarsArray.Add(carGameObject);
 		Component addTorqueComponentAnother = carGameObject.GetComponent("AddTorque");
 		addTorqueComponentAnother.SendMessage ("raceStarted");
 		// A new car starts with the faster limit straight away.
@@ -176,7 +176,7 @@ public class OpoGasManager
 	/// </summary>
 	private void setSpeeds(){
 		GameObject menu = GameObject.Find("menu");
-		LeagueData data = (LeagueData)menu.GetComponent<LeagueData>() as LeagueData;
+		LeagueData data = menu.GetComponent<LeagueData>();
 		int leagueID = data.LeagueId;
 		Debug.Log("Melvelin log: leagueID = " + leagueID);
 		if(leagueID == 0){

@@ -10,7 +10,7 @@ public class SlowDownLogic : MonoBehaviour {
 	void Start () {
 		menu = GameObject.Find("menu");
 		gasManagerObject = GameObject.Find("OpoCarsManagerHolder");
-		LeagueData data = (LeagueData)menu.GetComponent<LeagueData>() as LeagueData;
+		LeagueData data = menu.GetComponent<LeagueData>();
 		humanPlayer = data.humanPlayerName;
 	}
 	

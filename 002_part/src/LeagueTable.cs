@@ -47,7 +47,7 @@ public class LeagueTable : UnityEngine.MonoBehaviour
         // Recomputed every GUI pass so the label follows CurrentRace as races are completed.
         racesLeft = checked(leagueData.NumberOfRaces - leagueData.CurrentRace);
         UnityEngine.GUI.Label(new UnityEngine.Rect(40 * GuiScaleX, 16 * GuiScaleY, 30 * GuiScaleX, 20 * GuiScaleY), (menu.GetComponent( "LeagueData")  as LeagueData).leagueName, myTextStyle);
-        UnityEngine.GUI.Label(new UnityEngine.Rect(40 * GuiScaleX, 20 * GuiScaleY, 30 * GuiScaleX, 20 * GuiScaleY), "" + "Races left : " + racesLeft, myTextStyle);
+        UnityEngine.GUI.Label(new UnityEngine.Rect(40 * GuiScaleX, 20 * GuiScaleY, 30 * GuiScaleX, 20 * GuiScaleY), "Races left : " + racesLeft, myTextStyle);
         // Needs at least four standings entries; fewer throws an index error on every GUI pass.
         UnityEngine.GUI.Label(new UnityEngine.Rect(30 * GuiScaleX, 35 * GuiScaleY, 30 * GuiScaleX, 20 * GuiScaleY), (menu.GetComponent( "LeagueData")  as LeagueData).standings[0].name, myTextStyle);
         UnityEngine.GUI.Label(new UnityEngine.Rect(50 * GuiScaleX, 35 * GuiScaleY, 30 * GuiScaleX, 20 * GuiScaleY), (menu.GetComponent( "LeagueData")  as LeagueData).standings[0].points + "", myTextStyle);
