@@ -211,9 +211,7 @@ public class InRaceManager : MonoBehaviour {
 		if(GUI.Button(buttonResetRec, "Reset Car", myStyle) && car != null)
 		{
 			car.transform.rotation = Quaternion.identity;
-			Vector3 tempVect = new Vector3(0,10,0);
-			Vector3 tempVectors = new Vector3(146,0,0);
-			car.transform.Translate(tempVect);
+			car.transform.Translate(new Vector3(0,10,0));
 			
 			// Moves the car so that its world x ends up at 94.5, after the lift of 10 units.
 			car.transform.Translate(94.5f - car.transform.position.x, 0, 0);

@@ -115,9 +115,8 @@ public class LeagueData : MonoBehaviour {
 	
 	//Read in predefined league.
 	private void loadPredefLeague(int givenLeagueId) {
-		PredefinedLeague leagueLoaded = new PredefinedLeague();
 		LeagueConstants leagueConstants = gameObject.GetComponent<LeagueConstants>();
-		leagueLoaded = leagueConstants.leagues[givenLeagueId];
+		PredefinedLeague leagueLoaded = leagueConstants.leagues[givenLeagueId];
 		
 		NumberOfPlayers = leagueLoaded.playersNumber;
 		NumberOfRaces = leagueLoaded.racesNumber;

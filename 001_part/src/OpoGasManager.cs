@@ -12,11 +12,8 @@ public class OpoGasManager
 	private float[] opoCarsSpeedArray = new float[4];	//Array containing speed times for opo cars.
 	//Array containing gas levels 0-off -1(brakeOn), speedUp
 	private int[] opoCarsGasArray = new int[4];		
-	private bool addGas = true;		//Switching between 0 and 1 each frame.
 	//Arrays containing arbitrary speed limits that will be randomized in reset() method.
 	private float[] opoSlowDownRandomizedArray = new float [4];	
-	//Number of frames between fixed updates.
-	private int frameInterval = 3;
 	//Opo speed values populated in Start().
 	//These values corresponds to league id (0-6).
 	private float leagueIdFastSpeed = 1f;

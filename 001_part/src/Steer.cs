@@ -24,8 +24,7 @@ public class Steer : MonoBehaviour {
 		Vector2 position = new Vector2(carHood.transform.position.z , carHood.transform.position.x);
 
 		//Direction vector.
-		Vector2 directionVector = new Vector2();
-		directionVector = target-position;
+		Vector2 directionVector = target-position;
 		
 		//Forward vector.
 		Vector2 forwardVector = new Vector2(carHood.transform.forward.x , carHood.transform.forward.z);

@@ -13,7 +13,6 @@ public class AddTorque : MonoBehaviour {
 	public GameObject menu;
 	public AudioSource carAudioSource;
 	public GameObject car;
-	private object rotationy;
 	/// <summary>
 	/// The gas, brake and UI flags are boxed as object and compared with Equals, so they must hold
 	/// int 0 or 1; a boxed bool or long never matches.
@@ -28,7 +27,6 @@ public class AddTorque : MonoBehaviour {
 	/// </summary>
 	private float GuiScaleX;
 	private float GuiScaleY;
-	private int isPlayingSound;
 	private string humanPlayerName;				
 	
 	/// <summary>
@@ -65,7 +63,6 @@ public class AddTorque : MonoBehaviour {
 	/// </summary>
 	public virtual void  Update (){
 		
-		bool extraGrip = true;
 		if(Equals(gas, 1)){
 			//If gas pressed while brake on
 			wheelColliderLeft.brakeTorque = 0;
@@ -95,7 +92,7 @@ public class AddTorque : MonoBehaviour {
 		}
 		else if(Equals(breaks, 0) && Equals(gas, 0)){
 			//If Brake key released without foot on gas (slow till still)
-			if (car.audio.isPlaying == extraGrip) car.audio.Stop();//Stop sound sim here
+			if (car.audio.isPlaying) car.audio.Stop();//Stop sound sim here
 
 			wheelColliderRightRear.brakeTorque = 80;
 			wheelColliderLeftRear.brakeTorque = 80;
@@ -105,7 +102,7 @@ public class AddTorque : MonoBehaviour {
 			wheelColliderLeftRear.motorTorque = 0;
 		}
 		else if(Equals(breaks, 1)){
-			if (car.audio.isPlaying == extraGrip) car.audio.Stop();//Stop sound sim here
+			if (car.audio.isPlaying) car.audio.Stop();//Stop sound sim here
 			wheelColliderRightRear.brakeTorque = brakesVal;
 			wheelColliderLeftRear.brakeTorque = brakesVal;
 			wheelColliderRight.motorTorque = 0;

@@ -3,7 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class InGameGUI : MonoBehaviour {
 
-	private int money = 0;
 	public GameObject menu;
 	
 	public virtual void  Awake (){
