@@ -62,11 +62,11 @@ public class GeneralManager : MonoBehaviour {
 	/// </summary>
 	public void onRaceOver(float raceTime)
 	{
-		int tropaz = PlayerPrefs.GetInt("saveInManger",0);
-		Debug.Log("Melvelin log: General manager test load: "+ tropaz);
+		int testLoad = PlayerPrefs.GetInt("saveInManger",0);
+		Debug.Log("Melvelin log: General manager test load: "+ testLoad);
 		PlayerPrefs.SetInt("saveInManger",22);
-		tropaz = PlayerPrefs.GetInt("saveInManger",0);
-		Debug.Log("Melvelin log: General manager test load: "+ tropaz);
+		testLoad = PlayerPrefs.GetInt("saveInManger",0);
+		Debug.Log("Melvelin log: General manager test load: "+ testLoad);
 		PlayerPrefs.Save();
 		leagueData.updateStandings();
 		// With 3 races, after the third race CurrentRace becomes 3 and 3 + 1 > 3 ends the league.

@@ -169,9 +169,9 @@ public class InRaceManager : MonoBehaviour {
 		if(showResults){
 			// Rows are 5% of the screen height apart, starting at 50%.
 			for(int i=0; i<finishedCarsArray.Count; i++){
-				float param1B = (50+i*5)*GuiScaleY;
-				GUI.Label(new Rect(40*GuiScaleX, param1B, 20*GuiScaleX, 20*GuiScaleY), leaugeData.raceResults[i].name, myTextStyle);
-				GUI.Label(new Rect(60*GuiScaleX, param1B, 9*GuiScaleX, 20*GuiScaleY), string.Format("{0:0.00}",leaugeData.raceResults[i].time), myTextStyle);
+				float rowY = (50+i*5)*GuiScaleY;
+				GUI.Label(new Rect(40*GuiScaleX, rowY, 20*GuiScaleX, 20*GuiScaleY), leaugeData.raceResults[i].name, myTextStyle);
+				GUI.Label(new Rect(60*GuiScaleX, rowY, 9*GuiScaleX, 20*GuiScaleY), string.Format("{0:0.00}",leaugeData.raceResults[i].time), myTextStyle);
 			}
 			GUI.Label(new Rect(72*GuiScaleX, 50*GuiScaleY, 10*GuiScaleX, 20*GuiScaleY), " 500 $", myTextStyle);
 			GUI.Label(new Rect(72*GuiScaleX, 55*GuiScaleY, 10*GuiScaleX, 20*GuiScaleY), " 300 $", myTextStyle);

@@ -158,12 +158,12 @@ public class LeagueData : MonoBehaviour {
 			else if(LeagueId == 4) rand = (int)Random.Range (2f, 4.99f);
 			else if(LeagueId == 5) rand = (int)Random.Range (3f, 4.99f);
 			else if(LeagueId == 6) rand = (int)Random.Range (3f, 4.99f);			
-			string name0 = "OpoCarinRaceCar"+standings[i].name;
-			PlayerPrefs.SetInt(name0,rand);
+			string keyName = "OpoCarinRaceCar"+standings[i].name;
+			PlayerPrefs.SetInt(keyName,rand);
 			// Suit is 1..5 whatever the league.
 			rand = (int)Random.Range(1f,5.99f);
-			name0 = "OpoSuitinRaceCar"+standings[i].name;
-			PlayerPrefs.SetInt(name0,rand);
+			keyName = "OpoSuitinRaceCar"+standings[i].name;
+			PlayerPrefs.SetInt(keyName,rand);
 			
 			if(LeagueId == 0) rand = (int)Random.Range (0f, 1.99f);
 			else if(LeagueId == 1) rand = (int)Random.Range (0f, 2.99f);
@@ -172,8 +172,8 @@ public class LeagueData : MonoBehaviour {
 			else if(LeagueId == 4) rand = (int)Random.Range (2f, 4.99f);
 			else if(LeagueId == 5) rand = (int)Random.Range (3f, 4.99f);
 			else if(LeagueId == 6) rand = (int)Random.Range (3f, 4.99f);	
-			name0 = "OpoTorqueinRaceCar"+standings[i].name;
-			PlayerPrefs.SetInt(name0,rand);
+			keyName = "OpoTorqueinRaceCar"+standings[i].name;
+			PlayerPrefs.SetInt(keyName,rand);
 			
 			if(LeagueId == 0) rand = (int)Random.Range (0f, 1.99f);
 			else if(LeagueId == 1) rand = (int)Random.Range (0f, 2.99f);
@@ -182,8 +182,8 @@ public class LeagueData : MonoBehaviour {
 			else if(LeagueId == 4) rand = (int)Random.Range (1f, 3.99f);
 			else if(LeagueId == 5) rand = (int)Random.Range (2f, 3.99f);
 			else if(LeagueId == 6) rand = (int)Random.Range (2f, 3.99f);	
-			name0 = "OpoBrakeinRaceCar"+standings[i].name;
-			PlayerPrefs.SetInt(name0,rand);
+			keyName = "OpoBrakeinRaceCar"+standings[i].name;
+			PlayerPrefs.SetInt(keyName,rand);
 			
 			if(LeagueId == 0) rand = (int)Random.Range (0f, 1.99f);
 			else if(LeagueId == 1) rand = (int)Random.Range (0f, 2.99f);
@@ -192,8 +192,8 @@ public class LeagueData : MonoBehaviour {
 			else if(LeagueId == 4) rand = (int)Random.Range (2f, 4.99f);
 			else if(LeagueId == 5) rand = (int)Random.Range (3f, 4.99f);
 			else if(LeagueId == 6) rand = (int)Random.Range (4f, 4.99f);	
-			name0 = "OpoSuspinRaceCar"+standings[i].name;
-			PlayerPrefs.SetInt(name0,rand);
+			keyName = "OpoSuspinRaceCar"+standings[i].name;
+			PlayerPrefs.SetInt(keyName,rand);
 			
 		}
 		

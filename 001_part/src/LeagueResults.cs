@@ -59,16 +59,16 @@ public class RaceResultsComparer : IComparer
 	
 	// Custom comparer for the RaceResults class 
 	public int Compare(object x, object y){
-		RaceResults yPlayer1 = (RaceResults) x;
-		RaceResults yPlayer2 = (RaceResults) y;
+		RaceResults raceResultsX = (RaceResults) x;
+		RaceResults raceResultsY = (RaceResults) y;
 
 		// A time of -1 always sorts last, so an unset time stays at the bottom of an ascending
 		// sort by time.
-		if(yPlayer1.time != -1 && (yPlayer1.time < yPlayer2.time || yPlayer2.time == -1)){
+		if(raceResultsX.time != -1 && (raceResultsX.time < raceResultsY.time || raceResultsY.time == -1)){
 			return -1; 
 		}
-		if(yPlayer2.time != -1 && (
-			yPlayer1.time > yPlayer2.time || yPlayer1.time == -1)){
+		if(raceResultsY.time != -1 && (
+			raceResultsX.time > raceResultsY.time || raceResultsX.time == -1)){
 			return 1; 
 		}
 		return 0;

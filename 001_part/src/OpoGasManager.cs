@@ -162,8 +162,8 @@ public class OpoGasManager
 	//Method adding car to gas manager on race start. New opo car is catched and behaviour refitted.
 	public void addCar(GameObject carGameObject) {
 		opoCarsArray.Add(carGameObject);
-		Component addTorqueComponentAnother = carGameObject.GetComponent("AddTorque");
-		addTorqueComponentAnother.SendMessage ("raceStarted");
+		Component addTorqueComponent = carGameObject.GetComponent("AddTorque");
+		addTorqueComponent.SendMessage ("raceStarted");
 		// A new car starts with the faster limit straight away.
 		speedUp(carGameObject.name);
 	}
