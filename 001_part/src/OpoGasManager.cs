@@ -85,7 +85,7 @@ public class OpoGasManager
 	
 	//Method slowing down a car with a given name.
 	public void slowDown(string name) {
-		for(int i=0 ; i<3 ; i++) {
+		for(int i=0 ; i<OpoCarsTable.numberOfOpponents ; i++) {
 			if(((GameObject)opoCarsArray[i]).name.CompareTo(name)==0) {
 				opoCarsGasArray[i] = -1;
 				// Slow limit, e.g. 95/2.7*0.9 is about 31.7 in league 2; speedUp divides by 2.3
@@ -99,7 +99,7 @@ public class OpoGasManager
 	//Method speeding up a car with a given name.
 	public void speedUp(string name)
 	{
-		for(int i=0 ; i<3 ; i++) {
+		for(int i=0 ; i<OpoCarsTable.numberOfOpponents ; i++) {
 			if(((GameObject)opoCarsArray[i]).name.CompareTo(name)==0) {
 				opoCarsGasArray[i] = -1;
 				opoSlowDownRandomizedArray[i] = (Random.Range(90,100)/2.3f)*leagueIdFastSpeed;
@@ -211,7 +211,7 @@ public class OpoGasManager
 		Debug.Log("SET SPEEDS ########################################");
 		setSpeeds();
 		//Zero out all non track related arrays.
-		for(int i=0 ; i<3;i++) {
+		for(int i=0 ; i<OpoCarsTable.numberOfOpponents;i++) {
 			opoCarsSpeedArray[i]=0f;
 			opoCarsGasArray[i]=0;
 			opoSlowDownRandomizedArray[i]=0;
